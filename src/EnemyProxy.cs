@@ -53,6 +53,7 @@ public class EnemyProxy : MonoBehaviour {
 		Singleton<CurrencyMgr>.Instance.Gold += Singleton<CurrencyMgr>.Instance.AddGold ();
 
 		Util.GetChildControl <TextMesh> (gameObject, "txtHealth").text = health.ToString ();
+		coEffect = StartCoroutine (HurtEffect ());
 	}
 
 	public void CoreDestory()

@@ -13,9 +13,11 @@ public class ObjectPool : SingletonMonoBehavior<ObjectPool> {
 	bool lockPoolSize = false;    //是否锁定物体池的大小，如果锁定则总数不会超过max。否则会动态生成并塞进物体池
 
 	void Start () {		
+		Send.RegisterMsg (SendType.ReclaimStone, ReclaimAll);
 	}
 	
 	void OnDestroy () {
+		Send.UnregisterMsg (SendType.ReclaimStone, ReclaimAll);
 	}
 	
 	// Update is called once per frame

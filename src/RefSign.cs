@@ -1,0 +1,7 @@
+/// <summary>
+/// One sign-in day.
+/// </summary>
+public class RefSign
+{
+	public int Day;
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class TimeMgr : Singleton<TimeMgr>
+{
+    public void Init()
+    {
+
+    }
+
+    public void Clear()
+    {
+
+    }
+
+    public void StartBattle()
+    {
+
+    }
+}

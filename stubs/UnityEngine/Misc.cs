@@ -58,10 +58,6 @@ namespace UnityEngine
 
         public static int GetInt(string key, int defaultValue = 0) { return D.TryGetValue(key, out string v) && int.TryParse(v, out int n) ? n : defaultValue; }
         public static void SetInt(string key, int value) { D[key] = value.ToString(System.Globalization.CultureInfo.InvariantCulture); Save(); }
-        public static string GetString(string key, string defaultValue = "") { return D.TryGetValue(key, out string v) ? v : defaultValue; }
-        public static void SetString(string key, string value) { D[key] = value ?? ""; Save(); }
-        public static bool HasKey(string key) { return D.ContainsKey(key); }
-        public static void DeleteKey(string key) { D.Remove(key); Save(); }
         public static void DeleteAll() { D.Clear(); Save(); }
 
         public static void Save()

@@ -261,7 +261,6 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopAllCoroutines() { Engine.StopAll(this); }
     }
 
     public class YieldInstruction { }

@@ -47,11 +47,9 @@ namespace UnityEngine
         public Quaternion rotation { get { return Quaternion.Euler(0, 0, WorldZ); } set { lz = value.a - PZ; } }
         public Quaternion localRotation { get { return Quaternion.Euler(0, 0, lz); } set { lz = value.a; } }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { lz = value.z - PZ; } }
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { lz = value.z; } }
         public Vector3 localScale { get { return ls; } set { ls = value; } }
         public Vector3 lossyScale { get { return par == null ? ls : Mul(par.lossyScale, ls); } }
         public int childCount { get { return kids.Count; } }
-        public Transform GetChild(int index) { return kids[index]; }
 
         /// <summary>A direct-child path "a/b" (inactive children included), or null.</summary>
         public Transform Find(string path)

@@ -40,7 +40,9 @@ public static class Program
             else if (cmd == "click" && arg.Length > 0) Click(arg);
             else if (cmd == "scroll" && float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out f))
             {
+                // The strip's velocity shows the drag one frame later, when the tabs read it.
                 UnityEngine.Object.FindObjectOfType<ScrollRect>().horizontalNormalizedPosition = f;
+                Engine.Step(Dt);
                 Engine.Step(Dt);
             }
             else if (cmd == "show" && arg.Length == 0) Show();
@@ -66,7 +68,18 @@ public static class Program
         foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>())
             if (t.enabled && t.gameObject.activeInHierarchy) System.Console.WriteLine(PathOf(t.transform) + ": " + t.text);
         foreach (TextMesh t in UnityEngine.Object.FindObjectsOfType<TextMesh>())
-            if (t.gameObject.activeInHierarchy) System.Console.WriteLine(PathOf(t.transform) + ": " + t.text);
+            if (t.gameObject.activeInHierarchy) System.Console.WriteLine(PathOf(t.transform) + " at " + t.transform.position + ": " + t.text);
+        // What a player sees without text: the strip's place, the chosen tab, tab dots and ad icons.
+        string tabs = "", ads = "";
+        foreach (Transform tab in GameObject.Find("Canvas/MainWindow/Tags").transform)
+        {
+            Sprite sp = tab.GetComponent<Image>().sprite;
+            tabs += " " + tab.name + (sp != null && sp.name == "btn02_bg01@2x" ? "(chosen)" : "") + (tab.Find("imgTip").gameObject.activeSelf ? "(dot)" : "");
+        }
+        foreach (Transform row in GameObject.Find("Canvas/MainWindow/ScrollView/Content").transform)
+            if (row.Find("btnUpdate/imgAd").gameObject.activeInHierarchy) ads += " " + row.name;
+        System.Console.WriteLine("strip " + UnityEngine.Object.FindObjectOfType<ScrollRect>().horizontalNormalizedPosition.ToString("0.00", CultureInfo.InvariantCulture) + tabs);
+        System.Console.WriteLine("ad icons:" + ads);
         System.Console.WriteLine("gold " + Singleton<CurrencyMgr>.Instance.Gold + " level " + Singleton<LevelMgr>.Instance.curLevel);
     }
 

@@ -80,6 +80,8 @@ public static class Program
             if (row.Find("btnUpdate/imgAd").gameObject.activeInHierarchy) ads += " " + row.name;
         System.Console.WriteLine("strip " + UnityEngine.Object.FindObjectOfType<ScrollRect>().horizontalNormalizedPosition.ToString("0.00", CultureInfo.InvariantCulture) + tabs);
         System.Console.WriteLine("ad icons:" + ads);
+        GameObject collect = GameObject.Find("Canvas/btnOpenCollection");
+        if (collect) System.Console.WriteLine("collect button, fill " + collect.transform.Find("imgProgress").GetComponent<Image>().fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
         System.Console.WriteLine("gold " + Singleton<CurrencyMgr>.Instance.Gold + " level " + Singleton<LevelMgr>.Instance.curLevel);
     }
 

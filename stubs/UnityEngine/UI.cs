@@ -13,7 +13,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction call) { calls.Add(call); }
         /// <summary>Removes one listener equal to call (same method and target).</summary>
         public void RemoveListener(UnityAction call) { calls.Remove(call); }
-        public void RemoveAllListeners() { calls.Clear(); }
 
         /// <summary>Calls a snapshot of the listeners; an exception is logged and the rest still run.</summary>
         public void Invoke()
@@ -51,7 +50,7 @@ namespace UnityEngine.UI
 
         // Private, so every Instantiate'd button gets its own event.
         ButtonClickedEvent click = new ButtonClickedEvent();
-        public ButtonClickedEvent onClick { get { return click; } set { click = value; } }
+        public ButtonClickedEvent onClick { get { return click; } }
         public bool interactable = true;
     }
 

@@ -18,7 +18,9 @@ public static class SceneBuilder
         BuildPrefabs();
 
         Root("Main Camera").Add<Camera>(c => c.orthographicSize = 9.6f).transform.position = new Vector3(0, 0, -10);
-        Root("Base").Add<BaseProxy>().Add<Collider2D>(c => c.radius = 1.5f);
+        // The base is the ground: a wide circle below the field, so a stone coming down anywhere
+        // from minX -4 to maxX 4 touches it just above y 0, where its move ends.
+        Root("Base").Add<BaseProxy>().Add<Collider2D>(c => c.radius = 20).transform.position = new Vector3(0, -20, 0);
 
         // Ten launchers spread evenly round the base, launcher 1 (the touch launcher) on top.
         var player = Root("Player").Add<PlayerCtrl>();

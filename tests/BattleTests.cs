@@ -130,6 +130,7 @@ public class BattleTests
         }
         GameObject stone = null;
         Play.WaitFor(() => (stone = Play.Stone) != null, 3);
+        stone.transform.position = new Vector3(4, stone.transform.position.y, 0);
 
         Assert.True(Play.WaitFor(() => !stone.activeSelf, 90));
         Assert.Equal(1, Play.Count("[vibrate]"));

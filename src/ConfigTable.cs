@@ -13,6 +13,7 @@ public static class ConfigTable
 		List<T> list = new List<T>();
 		string[] lines = Singleton<LocalAssetMgr>.Instance.Load_Config(name).Replace("\r", "").Split('\n');
 		string[] head = lines[0].Split(',');
+		FieldInfo[] fields = Array.ConvertAll(head, column => typeof(T).GetField(column.Trim()));
 		for (int i = 1; i < lines.Length; i++)
 		{
 			if (lines[i].Trim() == "")
@@ -21,9 +22,9 @@ public static class ConfigTable
 			}
 			string[] cells = lines[i].Split(',');
 			T item = new T();
-			for (int k = 0; k < head.Length; k++)
+			for (int k = 0; k < fields.Length; k++)
 			{
-				FieldInfo field = typeof(T).GetField(head[k].Trim());
+				FieldInfo field = fields[k];
 				string cell = cells[k].Trim();
 				field.SetValue(item, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, cell) : Convert.ChangeType(cell, field.FieldType, CultureInfo.InvariantCulture));
 			}

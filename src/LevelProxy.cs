@@ -57,11 +57,13 @@ public class LevelProxy : SingletonMonoBehavior<LevelProxy>
         }
     }
     /// <summary>
-    /// Shows the banner for two seconds; Refresh runs immediately.
+    /// Shows the banner for two seconds from the latest level-up; Refresh runs immediately.
     /// </summary>
     private void LevelUp(params object[] objs)
     {
         txtLevelUp.gameObject.SetActive(true);
+        if (coDelay != null)
+            StopCoroutine(coDelay);
         coDelay = StartCoroutine(Delay());
         Refresh();
     }

@@ -33,6 +33,10 @@ public class MissileCtrl : MonoBehaviour {
 
 	void Awake(){
 		childSpriteGameObject =  Util.GetChildControl <Transform> (gameObject, "MissileSprite").gameObject;
+		//Set maxSpeed to whatever maxSpeed ended up
+		//get changed to in the object pool or via the inspector pane,
+		//here and not in Start, which runs after the first launch's SetDate
+		m_maxSpeed = maxSpeed; 
 	}
 
 	void OnEnable(){		
@@ -43,16 +47,13 @@ public class MissileCtrl : MonoBehaviour {
 		error = Vector2.zero;
 		currentVelocity = Vector2.zero;
 		isHit = false;
+		stoneStrong = 0;
 
 		// Clears the trail so a reused missile does not draw a line from where it last was.
 		childSpriteGameObject.GetComponent <TrailRenderer>().Clear();
 	}
 
 	void Start () {
-		//Set maxSpeed to whatever maxSpeed ended up
-		//get changed to after we started the missile 
-		//in the object pool or via the inspector pane
-		m_maxSpeed = maxSpeed; 
 		targetChangeTimer = initialTargetChangeTimer;
 	}
 
@@ -110,6 +111,7 @@ public class MissileCtrl : MonoBehaviour {
 			} else 
 			{
 				GracefullyDestroyMissile (transform.position);
+				return;
 			}
 		}
 

@@ -110,7 +110,8 @@ public class ObjectPool : SingletonMonoBehavior<ObjectPool> {
 	}
 
 	/// <summary>
-	/// Moves each active object back under its holder and resets its rotation before hiding it.
+	/// Moves each active object back under its holder and resets its rotation before hiding it and
+	/// marking it ready, as ReclaimObject does.
 	/// </summary>
 	public void ReclaimAll(params object[] objs){
 		for(int i = 0;i < objList.Count;i ++){
@@ -118,6 +119,8 @@ public class ObjectPool : SingletonMonoBehavior<ObjectPool> {
 				objList[i].go.transform.parent = transform.Find (objList [i].objectType.ToString () + "s");
 				objList[i].go.transform.eulerAngles = new Vector3(0, 0, 0);		//还原旋转角度
 				objList[i].go.SetActive(false);
+				objList[i].go.name = objList[i].go.name.Replace ("NOTAVAILABLE", "READY");
+				objList[i].isReady = true;
 			}
 		}
 	}

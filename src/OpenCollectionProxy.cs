@@ -44,6 +44,8 @@ public class OpenCollectionProxy : MonoBehaviour
     void OnDisable()
     {
         btnOpen.onClick.RemoveListener(OnBtnOpenClick);
+        // A fill tween left running would hide the button on a later enable.
+        imgProgress.DOKill();
     }
 
     /// <summary>

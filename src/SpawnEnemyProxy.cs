@@ -53,6 +53,8 @@ public class SpawnEnemyProxy : SingletonMonoBehavior<SpawnEnemyProxy>
         int max = (int)objs[1];
         count = 0;
         maxCount = max;
+        if (coDelay != null)
+            StopCoroutine(coDelay);
         coDelay = StartCoroutine(Delay());
     }
     /// <summary>
@@ -66,6 +68,8 @@ public class SpawnEnemyProxy : SingletonMonoBehavior<SpawnEnemyProxy>
         Send.SendMsg(SendType.ReclaimStone);
         count = 0;
         maxCount = Singleton<LevelMgr>.Instance.GetMaxStoneCount();
+        if (coDelay != null)
+            StopCoroutine(coDelay);
         coDelay = StartCoroutine(Delay());
     }
 

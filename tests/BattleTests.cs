@@ -140,16 +140,24 @@ public class BattleTests
     }
 
     [Fact]
-    public void ReclaimStone_PutsEveryPooledObjectAway()
+    public void ReclaimStone_OnLevelFailPutsEveryPooledObjectAwayForReuse()
     {
         Play.Start();
         Play.WaitFor(() => Play.Stone != null, 3);
         Play.Key(KeyCode.F);
         GameObject stone = Play.Stone;
+        var pool = Play.Private<System.Collections.Generic.List<ObjectInfo>>(SingletonMonoBehavior<ObjectPool>.Instance, "objList");
+        int missiles = pool.Count(info => info.objectType == ObjectType.Missile);
 
-        Send.SendMsg(SendType.ReclaimStone);
+        Send.SendMsg(SendType.LevelFail);
         Assert.False(stone.activeSelf);
         Assert.Empty(Object.FindObjectsOfType<MissileCtrl>());
+
+        // The next round's touch missile is the reclaimed one, so the pool does not grow.
+        Play.WaitFor(() => Play.Stone != null, 4);
+        Play.Key(KeyCode.F);
+        Assert.Single(Object.FindObjectsOfType<MissileCtrl>());
+        Assert.Equal(missiles, pool.Count(info => info.objectType == ObjectType.Missile));
     }
 
     [Fact]

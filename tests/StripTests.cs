@@ -128,7 +128,7 @@ public class StripTests
     public void SpeedBoost_DoublesMissileSpeedForTwoMinutes()
     {
         Play.Start();
-        Play.Wait(10);
+        Play.WaitFor(() => Play.Stone != null, 3);
         Play.Click(Play.Content + "1001/btnUpdate");
         Play.Click(Play.Content + "1001/btnUpdate");
 
@@ -140,6 +140,7 @@ public class StripTests
         var flying = Object.FindObjectsOfType<MissileCtrl>();
         Play.Key(KeyCode.F);
         Play.Wait(0.1f);
+        // The first launch of a pooled missile.
         MissileCtrl launched = Object.FindObjectsOfType<MissileCtrl>().Except(flying).Single();
         Assert.Equal(0.64f, Play.Private<float>(launched, "m_maxSpeed"), 3);
 

@@ -1,4 +1,4 @@
-// Stand-in for DOTween (not rebuilt): three float tweens with DOTween's default OutQuad ease, stepped by Engine.Step.
+// Stand-in for DOTween (not rebuilt): three float tweens with DOTween's default OutQuad ease, stepped by Engine.Step, and DOKill.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -49,6 +49,12 @@ namespace DG.Tweening
             t.set = snapping ? v => set((float)Math.Round(v)) : set;
             Tween.all.Add(t);
             return t;
+        }
+
+        /// <summary>Drops the target's running tweens without completing them; returns how many.</summary>
+        public static int DOKill(this Component target)
+        {
+            return Tween.all.RemoveAll(t => t.target == target);
         }
 
         public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)

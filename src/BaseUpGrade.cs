@@ -25,9 +25,9 @@ public class BaseUpGrade
     /// <summary>
     /// Child names must match the row prefab, or the lookups fail.
     /// </summary>
-    public BaseUpGrade(GameObject _upGraadeGO,UpGradeInfo _gradeInfo)
+    public BaseUpGrade(GameObject _upGradeGO,UpGradeInfo _gradeInfo)
     {
-        upGradeGO = _upGraadeGO;
+        upGradeGO = _upGradeGO;
         gradeInfo = _gradeInfo;
         btnGrade = Util.GetChildControl<Button>(upGradeGO, "btnUpdate");
         btnSetting = Util.GetChildControl<Button>(upGradeGO, "btnSetting");

@@ -7,7 +7,7 @@ using DG.Tweening;
 public class CircleGrade : BaseUpGrade
 {
     private const int MAX_LEVEL = 7;
-    public CircleGrade(GameObject _upGraadeGO, UpGradeInfo _gradeInfo) :base(_upGraadeGO,_gradeInfo)
+    public CircleGrade(GameObject _upGradeGO, UpGradeInfo _gradeInfo) :base(_upGradeGO,_gradeInfo)
     {
         btnGrade.onClick.AddListener(OnUpGradeClick);
         imgIcon.gameObject.SetActive(true);

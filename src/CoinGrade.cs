@@ -6,7 +6,7 @@ using DG.Tweening;
 /// </summary>
 public class CoinGrade : BaseUpGrade
 {
-    public CoinGrade(GameObject _upGraadeGO, UpGradeInfo _gradeInfo) : base(_upGraadeGO, _gradeInfo)
+    public CoinGrade(GameObject _upGradeGO, UpGradeInfo _gradeInfo) : base(_upGradeGO, _gradeInfo)
     {
         btnGrade.onClick.AddListener(OnUpGradeClick);
         imgIcon.gameObject.SetActive(true);

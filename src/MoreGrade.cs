@@ -8,7 +8,7 @@ using UnityEngine.Events;
 public class MoreGrade : BaseUpGrade
 {
     private Sprite SPMore;
-    public MoreGrade(GameObject _upGraadeGO, UpGradeInfo _gradeInfo) : base(_upGraadeGO, _gradeInfo)
+    public MoreGrade(GameObject _upGradeGO, UpGradeInfo _gradeInfo) : base(_upGradeGO, _gradeInfo)
     {
         SPMore = Singleton<LocalAssetMgr>.Instance.Load_UISprite("UI", "moregame");
         imgSetting.sprite = SPMore;

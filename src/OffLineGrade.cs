@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// </summary>
 public class OffLineGrade : BaseUpGrade
 {
-    public OffLineGrade(GameObject _upGraadeGO, UpGradeInfo _gradeInfo) : base(_upGraadeGO, _gradeInfo)
+    public OffLineGrade(GameObject _upGradeGO, UpGradeInfo _gradeInfo) : base(_upGradeGO, _gradeInfo)
     {
         btnGrade.onClick.AddListener(OnUpGradeClick);
         imgIcon.gameObject.SetActive(true);

@@ -11,7 +11,7 @@ public class RankGrade : BaseUpGrade
     /// <summary>
     /// The grade info is hidden, so only the setting icon and the btnDesc label are visible.
     /// </summary>
-    public RankGrade(GameObject _upGraadeGO, UpGradeInfo _gradeInfo) : base(_upGraadeGO, _gradeInfo)
+    public RankGrade(GameObject _upGradeGO, UpGradeInfo _gradeInfo) : base(_upGradeGO, _gradeInfo)
     {
         SPRank = Singleton<LocalAssetMgr>.Instance.Load_UISprite("UI", "rank");
         imgSetting.sprite = SPRank;

@@ -11,7 +11,7 @@ public class RateGrade : BaseUpGrade
     /// <summary>
     /// The grade info is hidden, so only the setting icon and the btnDesc label are visible.
     /// </summary>
-    public RateGrade(GameObject _upGraadeGO, UpGradeInfo _gradeInfo) : base(_upGraadeGO, _gradeInfo)
+    public RateGrade(GameObject _upGradeGO, UpGradeInfo _gradeInfo) : base(_upGradeGO, _gradeInfo)
     {
         SPRate = Singleton<LocalAssetMgr>.Instance.Load_UISprite("UI", "like");
         imgSetting.sprite = SPRate;

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class SkinGrade : BaseUpGrade
 {
-    public SkinGrade(GameObject _upGraadeGO, UpGradeInfo _gradeInfo) : base(_upGraadeGO, _gradeInfo)
+    public SkinGrade(GameObject _upGradeGO, UpGradeInfo _gradeInfo) : base(_upGradeGO, _gradeInfo)
     {
         imgIcon.sprite = Singleton<LocalAssetMgr>.Instance.Load_UISprite("UI", gradeInfo.iconID.ToString());
         imgIcon.gameObject.SetActive(true);

@@ -6,7 +6,7 @@ public class SoundGrade : BaseUpGrade
 {
     private Sprite SPOff;
     private Sprite SPOn;
-    public SoundGrade(GameObject _upGraadeGO, UpGradeInfo _gradeInfo) : base(_upGraadeGO, _gradeInfo)
+    public SoundGrade(GameObject _upGradeGO, UpGradeInfo _gradeInfo) : base(_upGradeGO, _gradeInfo)
     {
         SPOff = Singleton<LocalAssetMgr>.Instance.Load_UISprite("UI", "btn_music_off@2x");
         SPOn = Singleton<LocalAssetMgr>.Instance.Load_UISprite("UI", "btn_music_on@2x");

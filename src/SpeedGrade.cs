@@ -17,7 +17,7 @@ public class SpeedGrade : BaseUpGrade
     private TimeSpan timeSpan;
     private TimeSpan tempTS;
     public SpeedType speedType;
-    public SpeedGrade(GameObject _upGraadeGO, UpGradeInfo _gradeInfo) : base(_upGraadeGO, _gradeInfo)
+    public SpeedGrade(GameObject _upGradeGO, UpGradeInfo _gradeInfo) : base(_upGradeGO, _gradeInfo)
     {
         isADReady = true;
         imgPanel = upGradeGO.GetComponent<Image>();

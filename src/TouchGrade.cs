@@ -8,7 +8,7 @@ public class TouchGrade : BaseUpGrade
     /// <summary>
     /// Touch-damage upgrade; its label shows damage rather than level.
     /// </summary>
-    public TouchGrade(GameObject _upGraadeGO, UpGradeInfo _gradeInfo) : base(_upGraadeGO, _gradeInfo)
+    public TouchGrade(GameObject _upGradeGO, UpGradeInfo _gradeInfo) : base(_upGradeGO, _gradeInfo)
     {
         btnGrade.onClick.AddListener(OnUpGradeClick);
         imgIcon.gameObject.SetActive(true);

@@ -6,7 +6,7 @@ public class VibrateGrade : BaseUpGrade
 {
     private Sprite SPOff;
     private Sprite SPOn;
-    public VibrateGrade(GameObject _upGraadeGO, UpGradeInfo _gradeInfo) : base(_upGraadeGO, _gradeInfo)
+    public VibrateGrade(GameObject _upGradeGO, UpGradeInfo _gradeInfo) : base(_upGradeGO, _gradeInfo)
     {
         SPOff = Singleton<LocalAssetMgr>.Instance.Load_UISprite("UI", "btn_vibrate_off@2x");
         SPOn = Singleton<LocalAssetMgr>.Instance.Load_UISprite("UI", "btn_vibrate_on@2x");

@@ -34,7 +34,7 @@ public class BaseProxy : MonoBehaviour
         // Only edge and core colliders count; other contacts are ignored.
         if (collision.tag == "Edge" || collision.tag == "Core")
         {
-            if (Singleton<SettingsMgr>.Instance.OpenVirate)
+            if (Singleton<SettingsMgr>.Instance.OpenVibrate)
             {
                 Handheld.Vibrate();
             }

@@ -45,7 +45,7 @@ public class CollectionProxy : MonoBehaviour
     void OnEnable()
     {
         // N0 adds thousands separators with no decimals, e.g. 12345 shows as "12,345".
-        txtGold.text =  string.Format("{0:N0}",Singleton<CurrencyMgr>.Instance.CollecttionGold);
+        txtGold.text =  string.Format("{0:N0}",Singleton<CurrencyMgr>.Instance.CollectionGold);
         btnCollection.onClick.AddListener(OnBtnCollectionClick);
 
         //是否可以双倍收集

@@ -22,7 +22,7 @@ public class CurrencyMgr : Singleton<CurrencyMgr>
 	/// <summary>
 	/// The collection reward: 1000 per level.
 	/// </summary>
-	public int CollecttionGold
+	public int CollectionGold
 	{
 		get { return Singleton<LevelMgr>.Instance.curLevel * 1000; }
 	}
@@ -35,11 +35,11 @@ public class CurrencyMgr : Singleton<CurrencyMgr>
 
 	void Collection(params object[] objs)
 	{
-		Gold += CollecttionGold;
+		Gold += CollectionGold;
 	}
 
 	void Double(params object[] objs)
 	{
-		Gold += CollecttionGold * ((CollectType)objs[0] == CollectType.Thrice ? 3 : 2);
+		Gold += CollectionGold * ((CollectType)objs[0] == CollectType.Thrice ? 3 : 2);
 	}
 }

@@ -56,7 +56,7 @@ public class EnemyProxy : MonoBehaviour {
 		coEffect = StartCoroutine (HurtEffect ());
 	}
 
-	public void CoreDestory()
+	public void CoreDestroy()
 	{
 		Send.SendMsg (SendType.StoneDestroy, gameObject, true);
 	}

@@ -11,25 +11,25 @@ public class InformationProxy : MonoBehaviour
     private GameObject bg;
     private Text txtTitle;
     private Button btnOK;
-    private Button btnDoublle;
+    private Button btnDouble;
     void Start()
     {
         bg = Util.GetChildControl<Transform>(this.gameObject, "BG").gameObject;
         txtTitle = Util.GetChildControl<Text>(this.gameObject, "BG/txtTitle");
         btnOK = Util.GetChildControl<Button>(this.gameObject, "BG/btnOK");
-        btnDoublle = Util.GetChildControl<Button>(this.gameObject, "BG/btnDouble");
+        btnDouble = Util.GetChildControl<Button>(this.gameObject, "BG/btnDouble");
         // Registered in Start and removed in OnDestroy, so the popup only reacts while this object
         // exists.
         Send.RegisterMsg(SendType.Information, SetInfo);
         btnOK.onClick.AddListener(OnOKClick);
-        btnDoublle.onClick.AddListener(OnBtnDoubleClick);
+        btnDouble.onClick.AddListener(OnBtnDoubleClick);
     }
 
     void OnDestroy()
     {
         Send.UnregisterMsg(SendType.Information, SetInfo);
         btnOK.onClick.RemoveListener(OnOKClick);
-        btnDoublle.onClick.RemoveListener(OnBtnDoubleClick);
+        btnDouble.onClick.RemoveListener(OnBtnDoubleClick);
     }
 
     // Update is called once per frame

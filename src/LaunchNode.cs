@@ -66,7 +66,7 @@ public class LaunchNode : MonoBehaviour {
 				MissileCtrl mc = go.GetComponent <MissileCtrl> ();
 				go.transform.position = transform.position;
 				mc.SetTarget (firstTarget, target, true);
-				mc.SetDate (damage, speedMul);
+				mc.SetData (damage, speedMul);
 				// Activated last, so the missile's OnEnable resets its steering and trail for this
 				// launch.
 				go.SetActive (true);
@@ -84,7 +84,7 @@ public class LaunchNode : MonoBehaviour {
 		firstTarget.transform.position = new Vector3 (targetPos.x + Random.Range (-x, x), targetPos.y + Random.Range (-randomY, randomY));
 	}
 
-	public void SetDate( int _grade, int _damage, int _speedMul )
+	public void SetData( int _grade, int _damage, int _speedMul )
 	{
 		grade = _grade;
 		damage = _damage;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class LevelMgr : Singleton<LevelMgr> {
 
-	private const string LEVEL_KYE = "Level_Key";
+	private const string LEVEL_KEY = "Level_Key";
 	Coroutine coDelay;
 	public int bossLevel = 4;
 
@@ -13,11 +13,11 @@ public class LevelMgr : Singleton<LevelMgr> {
 		get
 		{
 			// Starts at 1 when nothing is saved.
-			return LocalSave.GetInt(LEVEL_KYE, 1);
+			return LocalSave.GetInt(LEVEL_KEY, 1);
 		}
 		set
 		{
-			LocalSave.SetInt (LEVEL_KYE, value);
+			LocalSave.SetInt (LEVEL_KEY, value);
 		}
 	}
 	#endregion

@@ -35,7 +35,7 @@ public class MissileCtrl : MonoBehaviour {
 		childSpriteGameObject =  Util.GetChildControl <Transform> (gameObject, "MissileSprite").gameObject;
 		//Set maxSpeed to whatever maxSpeed ended up
 		//get changed to in the object pool or via the inspector pane,
-		//here and not in Start, which runs after the first launch's SetDate
+		//here and not in Start, which runs after the first launch's SetData
 		m_maxSpeed = maxSpeed; 
 	}
 
@@ -162,7 +162,7 @@ public class MissileCtrl : MonoBehaviour {
 		if (collision.tag == "Core") 
 		{
 			EnemyProxy enemy = SingletonMonoBehavior<ObjectPool>.Instance.FindParent (collision.transform, "Enemy").GetComponent <EnemyProxy>();
-			enemy.CoreDestory ();
+			enemy.CoreDestroy ();
 			GracefullyDestroyMissile (transform.position);
 		}
 	}
@@ -199,7 +199,7 @@ public class MissileCtrl : MonoBehaviour {
 	/// <summary>
 	/// speedMul scales maxSpeed for this launch; 2 doubles it.
 	/// </summary>
-	public void SetDate(int _damage, int speedMul)
+	public void SetData(int _damage, int speedMul)
 	{
 		damage = _damage;
 		m_maxSpeed = maxSpeed * speedMul;

@@ -241,7 +241,7 @@ public class Launchs
         }
 
         // Reads the PlayerCtrl singleton's speedMul at call time.
-        launchNode.SetDate(info.grade, info.damage, SingletonMonoBehavior<PlayerCtrl>.Instance.speedMul);
+        launchNode.SetData(info.grade, info.damage, SingletonMonoBehavior<PlayerCtrl>.Instance.speedMul);
     }
 
     public void Refresh()

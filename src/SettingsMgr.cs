@@ -9,7 +9,7 @@ public class SettingsMgr : Singleton<SettingsMgr>
 		set { LocalSave.SetInt("OpenMusic", value ? 1 : 0); }
 	}
 
-	public bool OpenVirate
+	public bool OpenVibrate
 	{
 		get { return LocalSave.GetInt("OpenVirate", 1) == 1; }
 		set { LocalSave.SetInt("OpenVirate", value ? 1 : 0); }

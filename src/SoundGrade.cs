@@ -12,7 +12,7 @@ public class SoundGrade : BaseUpGrade
         SPOn = Singleton<LocalAssetMgr>.Instance.Load_UISprite("UI", "btn_music_on@2x");
         HideGradeInfo();
         txtLevel.text = _gradeInfo.btnDesc;
-        btnSetting.onClick.AddListener(OnBtnSettingClcik);
+        btnSetting.onClick.AddListener(OnBtnSettingClick);
         // The icon reflects the stored setting at creation time.
         imgSetting.sprite = Singleton<SettingsMgr>.Instance.OpenMusic ? SPOn : SPOff;
     }
@@ -20,7 +20,7 @@ public class SoundGrade : BaseUpGrade
     /// Toggles OpenMusic and swaps the icon to match. The click sound is played only on the turn-on
     /// path.
     /// </summary>
-    private void OnBtnSettingClcik()
+    private void OnBtnSettingClick()
     {
         if (Singleton<SettingsMgr>.Instance.OpenMusic)
         {
@@ -36,7 +36,7 @@ public class SoundGrade : BaseUpGrade
         // Music and sound effects both follow the single OpenMusic flag: volume 50, muted when the
         // flag is off.
         SingletonMonoBehavior<SoundMgr>.Instance.SetMusicVol(50, !Singleton<SettingsMgr>.Instance.OpenMusic);
-        SingletonMonoBehavior<SoundMgr>.Instance.SetSoundVo(50, !Singleton<SettingsMgr>.Instance.OpenMusic);
+        SingletonMonoBehavior<SoundMgr>.Instance.SetSoundVol(50, !Singleton<SettingsMgr>.Instance.OpenMusic);
     }
     public override void Refresh()
     {

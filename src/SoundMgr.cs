@@ -14,7 +14,7 @@ public class SoundMgr : SingletonMonoBehavior<SoundMgr>
         musicSource.loop = true;
         soundSource = gameObject.AddComponent<AudioSource>();
         SetMusicVol(50, !Singleton<SettingsMgr>.Instance.OpenMusic);
-        SetSoundVo(50, !Singleton<SettingsMgr>.Instance.OpenMusic);
+        SetSoundVol(50, !Singleton<SettingsMgr>.Instance.OpenMusic);
     }
 
     /// <summary>
@@ -34,7 +34,7 @@ public class SoundMgr : SingletonMonoBehavior<SoundMgr>
         musicSource.mute = mute;
     }
 
-    public void SetSoundVo(int volume, bool mute)
+    public void SetSoundVol(int volume, bool mute)
     {
         soundSource.volume = volume / 100f;
         soundSource.mute = mute;

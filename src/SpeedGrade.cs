@@ -11,7 +11,7 @@ public class SpeedGrade : BaseUpGrade
 {
     private UnityEngine.Color32 speedColor = new Color32(37, 223, 249, 255);
     private bool isADReady;
-    public int totleTime;
+    public int totalTime;
 
     private Image imgPanel;
     private TimeSpan timeSpan;
@@ -34,7 +34,7 @@ public class SpeedGrade : BaseUpGrade
         RefreshSpeed();
     }
     /// <summary>
-    /// Ignored while the matching boost is already running (isADReady false). totleTime is reset to
+    /// Ignored while the matching boost is already running (isADReady false). totalTime is reset to
     /// the full duration before the ad starts.
     /// </summary>
     protected override void OnUpGradeClick()
@@ -42,7 +42,7 @@ public class SpeedGrade : BaseUpGrade
         if (isADReady)
         {
             SingletonMonoBehavior<SoundMgr>.Instance.PlaySound("click");
-            totleTime = (int)timeSpan.TotalSeconds;
+            totalTime = (int)timeSpan.TotalSeconds;
             if (speedType == SpeedType.twice)
             {
                 // The callback must be set before the request so the ad result comes back to this
@@ -95,12 +95,12 @@ public class SpeedGrade : BaseUpGrade
         imgAD.color = isADReady ? colorUnLock : colorLock;
     }
     /// <summary>
-    /// time is elapsed seconds. With totleTime 120 and time 30, the label shows "01:30".
+    /// time is elapsed seconds. With totalTime 120 and time 30, the label shows "01:30".
     /// </summary>
     public void SetTime(int time)
     {
         string speedHead = (int)speedType == (int)SpeedType.twice ? "加速 " : "收益 ";
-        tempTS = new TimeSpan(0, 0, (totleTime - time));
+        tempTS = new TimeSpan(0, 0, (totalTime - time));
         txtLevel.text = speedHead + tempTS.Minutes.ToString("00") + ":" + tempTS.Seconds.ToString("00");
     }
 

@@ -26,7 +26,7 @@ public class UpGradeMgr : Singleton<UpGradeMgr>
 	}
 
 	/// <summary>
-	/// Starts the boost of that row for its totleTime seconds.
+	/// Starts the boost of that row for its totalTime seconds.
 	/// </summary>
 	public void OnSpeedUpClick(SpeedGrade grade)
 	{
@@ -46,7 +46,7 @@ public class UpGradeMgr : Singleton<UpGradeMgr>
 
 	IEnumerator SpeedTime(SpeedGrade grade, SpeedSate state)
 	{
-		for (int time = 1; time <= grade.totleTime; time++)
+		for (int time = 1; time <= grade.totalTime; time++)
 		{
 			yield return new WaitForSeconds(1);
 			grade.SetTime(time);

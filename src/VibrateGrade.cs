@@ -12,25 +12,25 @@ public class VibrateGrade : BaseUpGrade
         SPOn = Singleton<LocalAssetMgr>.Instance.Load_UISprite("UI", "btn_vibrate_on@2x");
         HideGradeInfo();
         txtLevel.text = _gradeInfo.btnDesc;
-        btnSetting.onClick.AddListener(OnBtnSettingClcik);
+        btnSetting.onClick.AddListener(OnBtnSettingClick);
         // The icon reflects the stored setting at creation time.
-        imgSetting.sprite = Singleton<SettingsMgr>.Instance.OpenVirate ? SPOn : SPOff;
+        imgSetting.sprite = Singleton<SettingsMgr>.Instance.OpenVibrate ? SPOn : SPOff;
     }
     /// <summary>
-    /// Toggles OpenVirate and swaps the icon. Turning it on vibrates once so the player feels the
+    /// Toggles OpenVibrate and swaps the icon. Turning it on vibrates once so the player feels the
     /// change.
     /// </summary>
-    private void OnBtnSettingClcik()
+    private void OnBtnSettingClick()
     {
         SingletonMonoBehavior<SoundMgr>.Instance.PlaySound("click");
-        if (Singleton<SettingsMgr>.Instance.OpenVirate)
+        if (Singleton<SettingsMgr>.Instance.OpenVibrate)
         {
-            Singleton<SettingsMgr>.Instance.OpenVirate = false;
+            Singleton<SettingsMgr>.Instance.OpenVibrate = false;
             imgSetting.sprite = SPOff;
         }
         else {
             Handheld.Vibrate();
-            Singleton<SettingsMgr>.Instance.OpenVirate = true;
+            Singleton<SettingsMgr>.Instance.OpenVibrate = true;
             imgSetting.sprite = SPOn;
         }
     }

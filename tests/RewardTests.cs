@@ -15,7 +15,7 @@ public class RewardTests
     static void LevelUp()
     {
         Assert.True(Play.WaitFor(() => Play.Stone != null, 5));
-        Play.Stone.GetComponent<EnemyProxy>().CoreDestory();
+        Play.Stone.GetComponent<EnemyProxy>().CoreDestroy();
     }
 
     static void Pays(string button, int gold)

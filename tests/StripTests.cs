@@ -203,7 +203,7 @@ public class StripTests
         Play.Click(Play.Content + "4001/btnSetting");
         Assert.Equal("btn_vibrate_on@2x", Sprite(Play.Content + "4001/btnSetting"));
         Assert.Equal(1, Play.Count("[vibrate]"));
-        Assert.True(Singleton<SettingsMgr>.Instance.OpenVirate);
+        Assert.True(Singleton<SettingsMgr>.Instance.OpenVibrate);
     }
 
     [Fact]

@@ -17,14 +17,14 @@ public class BattleMgr : Singleton<BattleMgr> {
 	{
 		// Width over height: 3:4 gives 0.75 (LevelIpad), 9:16 gives 0.5625 (Level), 9:19.5 gives
 		// about 0.46 (LevelX).
-		float design = 1.0f*Screen.width/Screen.height;
+		float aspect = 1.0f*Screen.width/Screen.height;
 		Camera camera = GameObject.Find ("Main Camera").GetComponent<Camera>();
-		if(design>=0.7)
+		if(aspect>=0.7)
 		{
 			phoneName = "LevelIpad";
 			camera.transform.position = new Vector3 (0, -1, -10);
 		}
-		else if(design>=0.5)
+		else if(aspect>=0.5)
 		{
 			phoneName = "Level";
 		}

@@ -39,7 +39,7 @@ public class LaunchNodeMgr : Singleton<LaunchNodeMgr> {
 
 	public LaunchNodeInfo GetInfo(int _index)
 	{
-		LaunchNodeInfo tmp = null;
+		LaunchNodeInfo info = null;
 
 		for (int i = 0; i < infoList.Count; i++) 
 		{
@@ -48,10 +48,10 @@ public class LaunchNodeMgr : Singleton<LaunchNodeMgr> {
 			infoList [i].Refresh ();
 			if (_index == infoList [i].index) 
 			{
-				tmp = infoList [i];
+				info = infoList [i];
 			}
 		}
 
-		return tmp;
+		return info;
 	}
 }

@@ -128,7 +128,7 @@ public class MissileCtrl : MonoBehaviour {
 		{
 			EnemyProxy enemy = SingletonMonoBehavior<ObjectPool>.Instance.FindParent (hitEnemy.transform, "Enemy").GetComponent <EnemyProxy>();
 			stoneStrong = enemy.strong;
-			Texture2D clone =  enemy.sprite.GetComponent <D2dDestructible> ().AlphaTex;
+			Texture2D alphaTex =  enemy.sprite.GetComponent <D2dDestructible> ().AlphaTex;
 			Vector3 rotCenter = enemy.transform.position;
 			Vector3 leftPos = enemy.leftBottom.transform.position;
 			Vector3 rightPos = enemy.rightTop.transform.position;
@@ -139,10 +139,10 @@ public class MissileCtrl : MonoBehaviour {
 
 			// The fraction of the way from leftBottom to rightTop, times the texture size: halfway
 			// across a 256-wide texture gives 128.
-			float x = ( (newPos.x - leftPos.x) / (rightPos.x - leftPos.x) ) * clone.width;
-			float y = ( (newPos.y - leftPos.y) / (rightPos.y - leftPos.y) ) * clone.height;
+			float x = ( (newPos.x - leftPos.x) / (rightPos.x - leftPos.x) ) * alphaTex.width;
+			float y = ( (newPos.y - leftPos.y) / (rightPos.y - leftPos.y) ) * alphaTex.height;
 
-			Color c = clone.GetPixel ((int)x, (int)y);
+			Color c = alphaTex.GetPixel ((int)x, (int)y);
 
 			if (c.a != 0) 
 			{
@@ -210,9 +210,9 @@ public class MissileCtrl : MonoBehaviour {
 		// The hole shrinks as stone strength rises above damage. Damage 3 against strength 2.2
 		// gives 1.2, clamped to 0.75. Damage 1 against 8.8 gives -0.95, clamped to 0.
 		float strength = 1f + (damage-stoneStrong) * 0.25f;
-		float speedFinal = Mathf.Clamp (strength, 0f, 0.75f);
+		float stampSize = Mathf.Clamp (strength, 0f, 0.75f);
 
-		effect.GetComponent <D2dExplosion>().StampSize = new Vector2(speedFinal, speedFinal);
+		effect.GetComponent <D2dExplosion>().StampSize = new Vector2(stampSize, stampSize);
 		effect.GetComponent<AudioSource> ().mute = !Singleton<SettingsMgr>.Instance.OpenMusic;
 		effect.SetActive (true);
 	}

@@ -121,9 +121,9 @@ public class SpawnEnemyProxy : SingletonMonoBehavior<SpawnEnemyProxy>
                     canSpawn = false;
                 }
                 // Picks an unlocked rank, then a colour valid for that rank, both starting at 1.
-                int tureRank = ToolMgr.RangeWithMax(1, SingletonMonoBehavior<StarMgr>.Instance.GetUnlockCount());
-                int tureType = ToolMgr.RangeWithMax(1, SingletonMonoBehavior<StarMgr>.Instance.GetColorCount(tureRank));          
-                GameObject go = SingletonMonoBehavior<ObjectPool>.Instance.GetObject(ObjectType.Enemy, tureRank, tureType);
+                int rank = ToolMgr.RangeWithMax(1, SingletonMonoBehavior<StarMgr>.Instance.GetUnlockCount());
+                int colorId = ToolMgr.RangeWithMax(1, SingletonMonoBehavior<StarMgr>.Instance.GetColorCount(rank));          
+                GameObject go = SingletonMonoBehavior<ObjectPool>.Instance.GetObject(ObjectType.Enemy, rank, colorId);
                 if (go)
                 {
                     go.GetComponent<EnemyProxy>().Init();

@@ -14,7 +14,7 @@ public class TagBtnMgr : MonoBehaviour
     /// <summary>
     /// 关卡当前标签
     /// </summary>
-    TagBtnType tempType;
+    TagBtnType lastType;
     TagBtnType curType;
     /// <summary>
     /// 回弹偏移量
@@ -46,7 +46,7 @@ public class TagBtnMgr : MonoBehaviour
         scrollRect = transform.GetComponent<ScrollRect>();
         contentRect = Util.GetChildControl<RectTransform>(gameObject, "Content");
         gridLayout = Util.GetChildControl<GridLayoutGroup>(gameObject, "Content");
-        tempType = TagBtnType.None;
+        lastType = TagBtnType.None;
         curType = TagBtnType.None;
 
         Send.RegisterMsg(SendType.CompleteGrade,
@@ -87,9 +87,9 @@ public class TagBtnMgr : MonoBehaviour
         float curPos = scrollRect.horizontalNormalizedPosition + MOVE_OFFSET;
         curType = GetTagType(curPos);
         // JumpTag is sent only when the section changes, not on every moving frame.
-        if (curType != tempType)
+        if (curType != lastType)
         {
-            tempType = curType;
+            lastType = curType;
             Send.SendMsg(SendType.JumpTag, curType);
         }
     }

@@ -18,7 +18,7 @@ public class CircleGrade : BaseUpGrade
     protected override void OnUpGradeClick()
     {
         // At grade 7 or above clicks are ignored, so no cost or message is sent.
-        if (gradeInfo.Grade >= 7)
+        if (gradeInfo.Grade >= MAX_LEVEL)
         {
             return;
         }
@@ -29,7 +29,7 @@ public class CircleGrade : BaseUpGrade
     {
         base.Refresh();
         // Overrides the base cost text with "Max" once the cap is reached.
-        if(gradeInfo.Grade >= 7)
+        if(gradeInfo.Grade >= MAX_LEVEL)
         {
             txtCost.text = "Max";
             txtCost.color = colorLock;

@@ -78,10 +78,9 @@ public class LaunchNode : MonoBehaviour {
 	{
 		float x = Mathf.Abs (randomX);
 		float y = Mathf.Abs (randomY);
-		Vector2 center = new Vector2 (transform.position.x + targetPos.x, transform.position.y + targetPos.y);
 		// Scatters the waypoint within randomX and randomY of targetPos, which is already a world
 		// position.
-		firstTarget.transform.position = new Vector3 (targetPos.x + Random.Range (-x, x), targetPos.y + Random.Range (-randomY, randomY));
+		firstTarget.transform.position = new Vector3 (targetPos.x + Random.Range (-x, x), targetPos.y + Random.Range (-y, y));
 	}
 
 	public void SetData( int _grade, int _damage, int _speedMul )

@@ -40,8 +40,7 @@ public class LevelMgr : Singleton<LevelMgr> {
 	public int GetStoneHealth()
 	{
 		//当前的血量			
-		int health = (int)(curLevel * 50);
-		return health;
+		return curLevel * 50;
 	}
 
 	public int BossProgress()

@@ -60,9 +60,9 @@ public class MissileCtrl : MonoBehaviour {
 	void Update () {
 		
 		//Main code, magic stuff that makes the missiles just work
-		if (target != null && target.activeInHierarchy == true) {
+		if (target != null && target.activeInHierarchy) {
 
-			if (isTrackingInitialTarget == true) {
+			if (isTrackingInitialTarget) {
 			
 				// The countdown runs only while heading for the waypoint. When it goes below zero,
 				// steering switches to mainTarget and the timer resets for the next launch.

@@ -56,11 +56,9 @@ public class ObjectPool : SingletonMonoBehavior<ObjectPool> {
 			{
 				if(type == ObjectType.Enemy)
 				{
-					int colorId = 0;
-					// Enemies get one object per colour, 1 to ColorCount, loaded from Enemy_i_k.
-					for (int k = 1; k <= SingletonMonoBehavior<StarMgr>.Instance.starInfos [i - 1].ColorCount; k++) 
+					// Enemies get one object per colour, 1 to ColorCount, loaded from Enemy_i_colorId.
+					for (int colorId = 1; colorId <= SingletonMonoBehavior<StarMgr>.Instance.starInfos [i - 1].ColorCount; colorId++) 
 					{
-						colorId = k;
 						GameObject pooledObject = Instantiate (Singleton<LocalAssetMgr>.Instance.Load_Prefab (name + "/" + name + "_" + i + "_" + colorId));
 						pooledObject.transform.parent = go;
 						pooledObject.SetActive (false);
@@ -100,7 +98,7 @@ public class ObjectPool : SingletonMonoBehavior<ObjectPool> {
 		if(!lockPoolSize){
 			string path = type == ObjectType.Enemy ? type + "/" + type + "_" + index + "_" + colorID : type + "/" + type + "_" + index;
 			GameObject obj = Singleton<LocalAssetMgr>.Instance.Load_Prefab (path);
-			GameObject newObj = Instantiate (obj) as GameObject;
+			GameObject newObj = Instantiate (obj);
 			newObj.transform.parent = transform.Find (type.ToString () + "s");
 			newObj.name = newObj.name.Replace ("(Clone)", "_NOTAVAILABLE");
 			objList.Add (new ObjectInfo(index, colorID, newObj, type, false));
@@ -117,7 +115,7 @@ public class ObjectPool : SingletonMonoBehavior<ObjectPool> {
 		for(int i = 0;i < objList.Count;i ++){
 			if(objList[i].go.activeInHierarchy){
 				objList[i].go.transform.parent = transform.Find (objList [i].objectType.ToString () + "s");
-				objList[i].go.transform.eulerAngles = new Vector3(0, 0, 0);		//还原旋转角度
+				objList[i].go.transform.eulerAngles = Vector3.zero;		//还原旋转角度
 				objList[i].go.SetActive(false);
 				objList[i].go.name = objList[i].go.name.Replace ("NOTAVAILABLE", "READY");
 				objList[i].isReady = true;

@@ -72,7 +72,7 @@ public class PlayerCtrl : SingletonMonoBehavior<PlayerCtrl>
         {
             if (target)
             {
-                if (!target.gameObject.activeInHierarchy)
+                if (!target.activeInHierarchy)
                 {
                     target = stoneList[0];
                 }
@@ -159,7 +159,6 @@ public class PlayerCtrl : SingletonMonoBehavior<PlayerCtrl>
     {
         if (target && target.activeInHierarchy)
         {
-            List<Launchs> launchList = this.launchList;
             for (int i = 0; i < launchList.Count; i++)
             {
                 // auto picks one group: true fires the timer launchers, false the on-demand ones.
@@ -211,7 +210,7 @@ public class Launchs
     {
         launch = _go;
         // Each launcher object must have a LaunchNode at "Fort/Barrel/Launch".
-        launchNode = Util.GetChildControl<LaunchNode>(launch.gameObject, "Fort/Barrel/Launch");
+        launchNode = Util.GetChildControl<LaunchNode>(launch, "Fort/Barrel/Launch");
         // index has to be set before Refresh, which looks up info by it.
         index = launchNode.launchIndex;
         Refresh();

@@ -19,8 +19,6 @@ public class SimpleCreator : Singleton<SimpleCreator>
     /// </summary>
     public BaseUpGrade CreateGrade(GameObject _obj,UpGradeInfo _gradeInfo)
     {
-        BaseUpGrade btnInstance = null;
-
         Creator creator = null;
         switch (_gradeInfo.btnType)
         {
@@ -76,8 +74,6 @@ public class SimpleCreator : Singleton<SimpleCreator>
         {
             Debug.LogError("btnType :" + _gradeInfo.btnType + " is no exist!");
         }
-        btnInstance = creator.CreateUpGrade(_obj, _gradeInfo);
-
-        return btnInstance;
+        return creator.CreateUpGrade(_obj, _gradeInfo);
     }
 }

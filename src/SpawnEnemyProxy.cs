@@ -49,10 +49,8 @@ public class SpawnEnemyProxy : SingletonMonoBehavior<SpawnEnemyProxy>
     /// </summary>
     private void LevelComplete(params object[] objs)
     {
-        int curLevel = (int)objs[0];
-        int max = (int)objs[1];
         count = 0;
-        maxCount = max;
+        maxCount = (int)objs[1];
         if (coDelay != null)
             StopCoroutine(coDelay);
         coDelay = StartCoroutine(Delay());

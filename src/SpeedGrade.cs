@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// </summary>
 public class SpeedGrade : BaseUpGrade
 {
-    private UnityEngine.Color32 speedColor = new Color32(37, 223, 249, 255);
+    private Color32 speedColor = new Color32(37, 223, 249, 255);
     private bool isADReady;
     public int totalTime;
 
@@ -23,8 +23,8 @@ public class SpeedGrade : BaseUpGrade
         imgPanel = upGradeGO.GetComponent<Image>();
         // speedTime is in seconds. Minutes and Seconds are components, so 90 shows "01:30".
         timeSpan = new TimeSpan(0, 0, _gradeInfo.speedTime);
-        speedType = (SpeedType)(gradeInfo.addMul == 2 ? SpeedType.twice : SpeedType.thrice);
-        string speedHead = (int)speedType == (int)SpeedType.twice ? "加速 " : "收益 ";
+        speedType = gradeInfo.addMul == 2 ? SpeedType.twice : SpeedType.thrice;
+        string speedHead = speedType == SpeedType.twice ? "加速 " : "收益 ";
         txtLevel.text = speedHead + timeSpan.Minutes.ToString("00") + ":" + timeSpan.Seconds.ToString("00");
         txtCost.gameObject.SetActive(false);
         imgAD.gameObject.SetActive(true);
@@ -99,8 +99,8 @@ public class SpeedGrade : BaseUpGrade
     /// </summary>
     public void SetTime(int time)
     {
-        string speedHead = (int)speedType == (int)SpeedType.twice ? "加速 " : "收益 ";
-        tempTS = new TimeSpan(0, 0, (totalTime - time));
+        string speedHead = speedType == SpeedType.twice ? "加速 " : "收益 ";
+        tempTS = new TimeSpan(0, 0, totalTime - time);
         txtLevel.text = speedHead + tempTS.Minutes.ToString("00") + ":" + tempTS.Seconds.ToString("00");
     }
 
@@ -109,7 +109,7 @@ public class SpeedGrade : BaseUpGrade
     /// </summary>
     public void ResetTime()
     {
-        string speedHead = (int)speedType == (int)SpeedType.twice ? "加速 " : "收益 ";
+        string speedHead = speedType == SpeedType.twice ? "加速 " : "收益 ";
         txtLevel.text = speedHead + timeSpan.Minutes.ToString("00") + ":" + timeSpan.Seconds.ToString("00");
         imgPanel.color = Color.white;
     }

@@ -68,7 +68,6 @@ public class StarMgr : SingletonMonoBehavior<StarMgr>
     /// </summary>
     public int GetColorCount(int index)
     {
-        int result = 0;
         for (int i = 0; i < starInfos.Count; i++)
         {
             if (index == starInfos[i].Index)
@@ -76,7 +75,7 @@ public class StarMgr : SingletonMonoBehavior<StarMgr>
                 return starInfos[i].ColorCount;
             }
         }
-        return result;
+        return 0;
     }
 
 }
